@@ -21,7 +21,7 @@ public class TransactionData
 /// </summary>
 public class BlockchainManager : MonoBehaviour
 {
-    private const string apiUrl = "https://api.example/api/sendTransaction";
+    [SerializeField] private string apiUrl = "https://api.example/api/sendTransaction";
 
     private void Start()
     {

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Boss patrol: walks to a patrol point, waits two seconds, then jumps three points ahead in the
-/// array.
+/// Boss patrol: walks to a patrol point, waits two seconds, then goes on to the next point in the
+/// array, wrapping to the first.
 /// </summary>
 public class MovBoss : MonoBehaviour
 {
@@ -56,17 +56,18 @@ public class MovBoss : MonoBehaviour
         else
         {
             IsMoving = false;
-            // Invoke is queued again on every frame spent at the point, so several MoveToNextPoint
-            // calls can land in one wait.
-            Invoke("MoveToNextPoint", 2f);
+            // One MoveToNextPoint call is queued a stop.
+            if (!IsInvoking("MoveToNextPoint"))
+            {
+                Invoke("MoveToNextPoint", 2f);
+            }
         }
     }
 
     void MoveToNextPoint()
     {
-        // Steps three points each time: with 5 points the order runs 0, 3, 1, 4, 2. When the count
-        // is a multiple of 3, only some points are ever visited.
-        currentPointIndex = (currentPointIndex + 3) % patrolPoints.Length;
+        // Steps to the next point, wrapping: with 3 points the order runs 0, 1, 2, 0.
+        currentPointIndex = (currentPointIndex + 1) % patrolPoints.Length;
         IsMoving = true;
     }
     public bool isWalking()

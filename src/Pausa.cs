@@ -18,8 +18,7 @@ public class Pausa : MonoBehaviour
 
     void Update()
     {
-        // Listens for Escape, not pauseKey.
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(pauseKey))
         {
             if (isPaused)
             {

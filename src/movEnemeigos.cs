@@ -56,6 +56,7 @@ public class movEnemeigos : MonoBehaviour
         if (Vector3.Distance(transform.position, waypoints[currentWaypointIndex].position) < 0.1f)
         {
             timer += Time.deltaTime;
+            IsMoving = false;
   
             if (timer >= waitTime)
             {
@@ -69,9 +70,8 @@ public class movEnemeigos : MonoBehaviour
         }
         else
         {
-            // IsMoving is false while travelling and true only on the frame the wait ends, so
-            // isWalking reports the opposite of travel.
-            IsMoving = false;
+            // IsMoving is true while travelling and false while waiting at a waypoint.
+            IsMoving = true;
         }
 
     
