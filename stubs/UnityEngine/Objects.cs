@@ -44,7 +44,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => FindAnyObjectByType<T>();
 
         public static T FindAnyObjectByType<T>() where T : Object =>
-            Host.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().FirstOrDefault();
+            Host.Active<T>().FirstOrDefault();
     }
 
     public class Component : Object

@@ -48,18 +48,15 @@ namespace UnityEngine
             touching.Clear();
         }
 
-        static List<Collider2D> Colliders() =>
-            Host.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<Collider2D>().ToList();
-
         /// <summary>Moves the bodies, then tells both objects of each pair of colliders that began to overlap.</summary>
         internal static void Step()
         {
-            foreach (Rigidbody2D body in Host.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<Rigidbody2D>().ToList())
+            foreach (Rigidbody2D body in Host.Active<Rigidbody2D>())
             {
                 body.transform.position = body.target ?? body.position + body.velocity * Time.fixedDeltaTime;
                 body.target = null;
             }
-            List<Collider2D> colliders = Colliders();
+            List<Collider2D> colliders = Host.Active<Collider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -94,7 +91,7 @@ namespace UnityEngine
             var nearest = new RaycastHit2D();
             float nearestDistance = float.MaxValue;
             direction = direction.normalized;
-            foreach (Collider2D collider in Colliders())
+            foreach (Collider2D collider in Host.Active<Collider2D>())
             {
                 Vector2 toCentre = (Vector2)collider.transform.position - origin;
                 float along = toCentre.x * direction.x + toCentre.y * direction.y;
