@@ -47,6 +47,7 @@ public class MovGris : MonoBehaviour
         }
         else if (enemigo.Muerte() == false)
         {
+            IsMoving = false;
             // fireRate is seconds between shots: 0.3 gives at most about 3.3 shots per second.
             if (distance <= shootingRange && nextFireTime < Time.time)
             {

@@ -54,8 +54,9 @@ public class PruebaEnemigo : MonoBehaviour
         // Get the player script and damage the player
         Player player = collision.gameObject.GetComponent<Player>();
         player.damage_ = true;
-       player.HP_Min = player.HP_Min - 10;
+       player.HP_Min = player.HP_Min - damage;
         player.TomarDaño(damage);
+        break;
     }
     }
     

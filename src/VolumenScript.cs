@@ -22,6 +22,7 @@ public class VolumenScript : MonoBehaviour
     public void SetVolume(float volume)
     {
         // Establecer el valor del volumen en el AudioMixer
-        audioMixer.SetFloat("MasterVolume", Mathf.Log10(volume) * 20);
+        // A slider at 0 gives the mixer's floor of -80 dB rather than Log10(0), minus infinity.
+        audioMixer.SetFloat("MasterVolume", Mathf.Log10(Mathf.Max(volume, 0.0001f)) * 20);
     }
 }

@@ -33,10 +33,9 @@ public class bala2 : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             other.GetComponent<Player>().TomarDaño(daño);
-            // Sets the flag on the player found at start and lowers that player's HP_Min by 5 per
-            // hit.
+            // Sets the flag on the player found at start and lowers that player's HP_Min by daño.
             player.damage_ = true;
-            player.HP_Min -= 5;
+            player.HP_Min -= daño;
             Destroy(gameObject);
         }
         else

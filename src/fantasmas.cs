@@ -65,11 +65,11 @@ public class fantasmas : MonoBehaviour
             {
                 // attack hit: damage the player and reduce the player's health
                 player.GetComponent<Player>().TomarDaño(attackDamage);
-                // Besides TomarDaño, subtracts a fixed 8 from HP_Min and raises the damage flag on
-                // the player.
+                // Besides TomarDaño, lowers the bar value HP_Min by the same damage and raises the
+                // damage flag on the player.
                 Player hitPlayer = collision.gameObject.GetComponent<Player>();
                 hitPlayer.damage_ = true;
-                hitPlayer.HP_Min = hitPlayer.HP_Min - 8;
+                hitPlayer.HP_Min = hitPlayer.HP_Min - attackDamage;
             }
             
             

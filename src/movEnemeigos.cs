@@ -98,8 +98,7 @@ public class movEnemeigos : MonoBehaviour
     void OnCollisionEnter2D(Collision2D collision)
     {
 
-        // Runs once per contact point, so one collision with several contacts applies the damage
-        // several times.
+        // The first contact with the player applies the damage once for the whole collision.
         foreach (ContactPoint2D hit in collision.contacts)
         {
 
@@ -110,10 +109,9 @@ public class movEnemeigos : MonoBehaviour
 
                 targetObject.damage_ = true;
 
-                // The bar value HP_Min drops by a fixed 10 while vida drops by damage, so the two
-                // can diverge.
-                targetObject.HP_Min -= 10;
+                targetObject.HP_Min -= damage;
                 targetObject.TomarDaño(damage);
+                break;
              
 
             }

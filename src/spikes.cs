@@ -26,8 +26,7 @@ public class spikes : MonoBehaviour
 
                     targetObject.damage_ = true;
 
-                    // The bar drops a fixed 10 regardless of damageAmount.
-                    targetObject.HP_Min -= 10;
+                    targetObject.HP_Min -= damageAmount;
                     if (targetObject != null)
                     {
                         targetObject.TomarDaño(damageAmount);

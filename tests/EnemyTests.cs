@@ -109,7 +109,7 @@ public class EnemyTests : SceneTest
         ghost.lineOfSite = 5;
         Host.Run(3.5f);
         Assert.Equal(90, player.vida);
-        Assert.Equal(92, player.HP_Min);
+        Assert.Equal(90, player.HP_Min);
     }
 
     static movEnemeigos MakePatrol(float waitTime)
@@ -154,6 +154,8 @@ public class EnemyTests : SceneTest
         Host.Step();
         Assert.Equal(90, player.vida);
         Assert.Equal(90, player.HP_Min);
+        TouchAtTwoPoints(patrol, player.gameObject);
+        Assert.Equal((80f, 80f), (player.vida, player.HP_Min));
         patrol.TomarDaño(2);
         Assert.Equal(2, Count("door"));
     }
@@ -200,6 +202,8 @@ public class EnemyTests : SceneTest
         Host.Step();
         Assert.Equal(90, player.vida);
         Assert.Equal(90, player.HP_Min);
+        TouchAtTwoPoints(prueba, player.gameObject);
+        Assert.Equal((80f, 80f), (player.vida, player.HP_Min));
         balaBoss shot = Trigger(Make("balaBoss", 2, -1.5f, typeof(Collider2D), typeof(balaBoss))).GetComponent<balaBoss>().Set("velocidad", 10f).Set("daño", 1f);
         Host.Run(0.2f);
         Assert.Equal(1, prueba.vida);
@@ -267,6 +271,6 @@ public class EnemyTests : SceneTest
         player.transform.position = new Vector3(2.2f, 0);
         Host.Step();
         Assert.Equal(85, player.vida);
-        Assert.Equal(90, player.HP_Min);
+        Assert.Equal(85, player.HP_Min);
     }
 }

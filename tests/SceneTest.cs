@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -47,6 +48,14 @@ public abstract class SceneTest
         room.doorPrefab = room.Prefab = Host.Prefab(Make("door", 0, 0));
         room.spawnPoint = room.spawnPoint2 = room.transform;
         return room;
+    }
+
+    /// <summary>Hands a script a collision with other at two contact points, as Unity does where two edges meet.</summary>
+    protected static void TouchAtTwoPoints(MonoBehaviour script, GameObject other)
+    {
+        var contact = new ContactPoint2D { collider = other.GetComponent<Collider2D>() };
+        script.GetType().GetMethod("OnCollisionEnter2D", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(script, new object[] { new Collision2D { gameObject = other, contacts = new[] { contact, contact } } });
     }
 
     protected static int Count(string tag) => Host.objects.Count(go => go.CompareTag(tag));

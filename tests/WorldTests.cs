@@ -147,6 +147,9 @@ public class WorldTests : SceneTest
         brightness.value = 0.8f;
         mixer.GetFloat("MasterVolume", out float decibels);
         Assert.Equal(20 * Mathf.Log10(0.5f), decibels, 4);
+        volume.value = 0;
+        mixer.GetFloat("MasterVolume", out decibels);
+        Assert.Equal(-80f, decibels, 4);
         Assert.Equal(0.8f, material.GetFloat("_Brightness"));
     }
 

@@ -96,6 +96,7 @@ namespace UnityEngine
     {
         public const float PI = MathF.PI;
         public static float Min(float a, float b) => MathF.Min(a, b);
+        public static float Max(float a, float b) => MathF.Max(a, b);
         public static float Pow(float f, float p) => MathF.Pow(f, p);
         public static float Log10(float f) => MathF.Log10(f);
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
