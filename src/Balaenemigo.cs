@@ -20,7 +20,7 @@ public class Balaenemigo : MonoBehaviour
         bulletRB = GetComponent<Rigidbody2D>();
         target = GameObject.FindGameObjectWithTag("Player");
         Vector2 moveDir = (target.transform.position - transform.position).normalized * speed;
-        bulletRB.velocity = new Vector2(moveDir.x, moveDir.y);
+        bulletRB.velocity = moveDir;
         // Repeated every frame; the first call fixes the 2-second lifetime.
         Destroy(gameObject, 2f); //Lifetime = 2 seconds
     }

@@ -24,7 +24,7 @@ public class PruebaEnemigo : MonoBehaviour
     {
         // Spawnerpuerta must be on this object or a parent, or OnDeath throws.
         spawnDoor = GetComponentInParent<Spawnerpuerta>();
-        play = UnityEngine.Object.FindAnyObjectByType<Player>();
+        play = FindAnyObjectByType<Player>();
     }
 
     void Update()

@@ -19,7 +19,7 @@ public class TP2 : MonoBehaviour
         if (collision.CompareTag("Player"))
         {
             // The target is the player cached at start, not the collider that entered.
-            player.transform.position = new Vector2(portal.transform.position.x, portal.transform.position.y);
+            player.transform.position = new Vector2(portal.position.x, portal.position.y);
         }
     }
 }

@@ -21,7 +21,7 @@ public class bala2 : MonoBehaviour
         target = GameObject.FindGameObjectWithTag("Player");
         // The direction is fixed at spawn; later player movement does not steer the bullet.
         Vector2 moveDir = (target.transform.position - transform.position).normalized * speed;
-        rb2D.velocity = new Vector2(moveDir.x, moveDir.y);
+        rb2D.velocity = moveDir;
         Destroy(gameObject, 2f); //Lifetime = 2 seconds
 
         player = FindAnyObjectByType<Player>();

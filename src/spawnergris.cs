@@ -54,7 +54,7 @@ public class spawnergris : MonoBehaviour
             // first frame a slot frees up.
             if (curEnemies < maxEnemies)
             {
-                GameObject inst = Instantiate(enePreFab, transform.position, Quaternion.identity);
+                Instantiate(enePreFab, transform.position, Quaternion.identity);
                 SetTimeUntilSpawn();
                 curEnemies += 1;
             }
