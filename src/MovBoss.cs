@@ -56,7 +56,7 @@ public class MovBoss : MonoBehaviour
         else
         {
             IsMoving = false;
-            // One MoveToNextPoint call is queued a stop.
+            // Only one MoveToNextPoint call is queued per stop.
             if (!IsInvoking("MoveToNextPoint"))
             {
                 Invoke("MoveToNextPoint", 2f);

@@ -24,13 +24,13 @@ public class esmeralda : MonoBehaviour
             // call.
             Destroy(gameObject);            
             // Find the esmerladaCounter instance
-            esmerladaCounter buffCount = FindObjectOfType<esmerladaCounter>();
+            esmerladaCounter coinCounter = FindObjectOfType<esmerladaCounter>();
 
             // Check if the instance was found before trying to increase coins
-            if (buffCount != null)
+            if (coinCounter != null)
             {
                 // With value 1 and a counter at 4, the display becomes "x 5".
-                buffCount.IncreaseCoins(value);
+                coinCounter.IncreaseCoins(value);
             }
             else
             {
